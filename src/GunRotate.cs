@@ -77,6 +77,7 @@ if(UsingWeapon == 2)BulletsTotal = 10+10*CoinsHandler.Item[6];
 if(UsingWeapon == 1)BulletsTotal = 3+3*CoinsHandler.Item[6];
 
 BulletsCurr = BulletsTotal;
+Connector.BulletsInMagazine = BulletsCurr;
 
 	}
 	
@@ -152,6 +153,7 @@ BulletsCurr = BulletsTotal;
 			if(GUI.RepeatButton(ShootingButtonRect,"",EmtyGUI)) {
 				CoinsHandler.SellItem(9);
 				BulletsCurr = BulletsTotal;
+				Connector.BulletsInMagazine = BulletsCurr;
 			}
 		}
 		
@@ -166,6 +168,7 @@ BulletsCurr = BulletsTotal;
 	{
 		Connector.PlaySound = 8;
 		BulletsCurr--;
+		Connector.BulletsInMagazine = BulletsCurr;
 		if(Mode == 2){
 		Reload = 0.3f;
 		gunAM.SetActive(true);

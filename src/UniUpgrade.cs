@@ -67,7 +67,7 @@ string[] BuyText = new string[2];
 		
 		ButtonStyle.fontSize = (int)(Screen.height * 0.09f);
 		
-		EmtyGUI = Stat.EmptyGUI;
+		EmtyGUI = UMStats.EGUI;
 		CoinPic = CoinsHandler.CoinPicS;
 		
 		// Layout is in screen fractions; height uses Screen.width so icons stay square on any
@@ -167,7 +167,7 @@ string[] BuyText = new string[2];
 			UpgradeCost *= (CoinsHandler.Item[UpgradeItemNo]+1);
 			
         }
-        else UMMessageLine.ShowMsg(CoinsHandler.CantBuyUpgradeTextS[Stat.Lang]);
+        else UMMessageLine.ShowMsg(CoinsHandler.CantBuyUpgradeTextS[UMStats.Lang]);
 		}
 		}//end of max or not
 		  
@@ -179,7 +179,7 @@ string[] BuyText = new string[2];
 		  if(CoinsHandler.Item[UpgradeItemNo]>2)GUI.DrawTexture(UpgradeQads[2],UpgradeEachLevel);
 		  
 		  if(GUI.Button(ShowLvlR,"",EmtyGUI))
-		    UMMessageLine.ShowMsg(UpgradeText[Stat.Lang]);
+		    UMMessageLine.ShowMsg(UpgradeText[UMStats.Lang]);
 		    }
 		}//Stats upgrade
 	}
@@ -206,7 +206,7 @@ string[] BuyText = new string[2];
 		}
 		}
 		else GUI.Label(CostR,"Max");
-		if(ShowUpgrScr == Fuck && UpgradeIDS == UpgradeID)CoinsHandler.UpgradeScr(UpgradeText[Stat.Lang],UpgradeCost,Ramka,ButtonStyle,UpgradeItemNo,BuyText[Stat.Lang],DotEnText[Stat.Lang]);
+		if(ShowUpgrScr == Fuck && UpgradeIDS == UpgradeID)CoinsHandler.UpgradeScr(UpgradeText[UMStats.Lang],UpgradeCost,Ramka,ButtonStyle,UpgradeItemNo,BuyText[UMStats.Lang],DotEnText[UMStats.Lang]);
 
 	}
 
