@@ -7,7 +7,7 @@ using UnityEngine;
 
 public static class Program
 {
-	const string Help = "commands: hold KEY | release KEY | click X Y | click N (button N of 'screen') | press X Y | press N | unpress"
+	const string Help = "commands: hold KEY | release KEY | click N (button N of 'screen') or X Y, then a frame more | press N | press X Y | unpress"
 		+ " | run [FRAMES] | screen | state | move X Y Z | quit";
 
 	public static int Main(string[] args)
@@ -42,7 +42,7 @@ public static class Program
 		{
 			case "hold": Input.Held.Add(w[1].ToLowerInvariant()); break;
 			case "release": Input.Held.Remove(w[1].ToLowerInvariant()); break;
-			case "click": Engine.Click = Point(w); Engine.Frame(); break;
+			case "click": Engine.Click = Point(w); Engine.Frames(2); break;
 			case "press": Engine.Pointer = Point(w); break;
 			case "unpress": Engine.Pointer = null; break;
 			case "run": Engine.Frames(w.Length > 1 ? int.Parse(w[1]) : 1); break;

@@ -165,7 +165,7 @@ public class Monster : MonoBehaviour
 	/// <summary>
 	/// Per frame while alive: refresh distances, count down timers, run peaceful or aggressive
 	/// logic, sweep the view cone, avoid obstacles, then move. Any HP at or below zero goes to
-	/// Death instead, every frame.
+	/// Death instead, once.
 	/// </summary>
 	public virtual void Update () {
 		if(!IsDead&&MonsterHP>0)
@@ -405,7 +405,7 @@ public class Monster : MonoBehaviour
 			if(controller!=null)
 				controller.SimpleMove(forward * curSpeed);
 		}
-		else
+		else if(!IsDead)
 			Death();
 	}
 	
@@ -455,8 +455,8 @@ public class Monster : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Called every frame once HP reaches zero, so these counters and the experience grant repeat
-	/// each frame.
+	/// Called once when HP reaches zero: gives back a unit of the spawn budget and grants the
+	/// experience for the kill.
 	/// </summary>
 	public virtual void Death()
 	{
