@@ -83,6 +83,9 @@ Connector.BulletsInMagazine = BulletsCurr;
 	
 	public virtual void Update () {
 		
+		// A save folds the magazine into the inventory and empties Connector.BulletsInMagazine.
+		BulletsCurr = Connector.BulletsInMagazine;
+		
 		// Muzzle flash stays on until the reload timer expires.
 		if(Reload>0)Reload -= 1 * Time.deltaTime;
 		else {
