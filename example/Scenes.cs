@@ -97,49 +97,32 @@ public static class Scenes
 		Button("UniButton (UseMG)", "Use machine gun", 2, 601, 0.1f, 0.5f);
 		foreach (int state in new[] { 200, 2, 3, 4 }) Button("UniButton (Back " + state + ")", "Back", state, 0, 0.75f, 0.85f);
 		// Simple mode: one row an upgrade, price compounding with each level bought.
-		Upgrade(2, "HP", 100, 2, 0);
-		Upgrade(3, "Fuel", 50, 5, 1);
-		Upgrade(5, "Reward", 80, 5, 2);
-		Upgrade(6, "Magazine", 60, 3, 3);
-		Upgrade(8, "Ram", 70, 5, 4);
-		Upgrade(9, "Ammo box", 20, 99, 5);
+		Upgrade(UpgradeSys.Simple, 2, "HP", 100, 2, 0.02f, 0.02f);
+		Upgrade(UpgradeSys.Simple, 3, "Fuel", 50, 5, 0.02f, 0.17f);
+		Upgrade(UpgradeSys.Simple, 5, "Reward", 80, 5, 0.02f, 0.32f);
+		Upgrade(UpgradeSys.Simple, 6, "Magazine", 60, 3, 0.02f, 0.47f);
+		Upgrade(UpgradeSys.Simple, 8, "Ram", 70, 5, 0.02f, 0.62f);
+		Upgrade(UpgradeSys.Simple, 9, "Ammo box", 20, 99, 0.02f, 0.77f);
 		// Normal mode: each weapon is one level with its own price, opened in CoinsHandler.UpgradeScr.
-		Weapon(1, "Cannon", 300, 1, 0.2f);
-		Weapon(4, "Machine gun", 500, 2, 0.55f);
+		Upgrade(UpgradeSys.Normal, 1, "Cannon", 300, 1, 0.2f, 0.05f);
+		Upgrade(UpgradeSys.Normal, 4, "Machine gun", 500, 1, 0.55f, 0.05f);
 	}
 
-	static void Upgrade(int item, string text, int cost, int max, int row)
+	/// <summary>A Simple entry (menu state 3) covers levels 0..max; a Normal one (state 4) is the single level max.</summary>
+	static void Upgrade(UpgradeSys mode, int item, string text, int cost, int max, float x, float y)
 	{
+		bool simple = mode == UpgradeSys.Simple;
 		var u = Obj("UniUpgrade (" + text + ")", 0, 0, 0).AddComponent<UniUpgrade>();
-		u.UpgradeSystem = UpgradeSys.Simple;
-		u.ShowOnMenState = 3;
+		u.UpgradeSystem = mode;
+		u.ShowOnMenState = simple ? 3 : 4;
+		u.UpgradeID = item;
 		u.UpgradeItemNo = item;
 		u.UpgradeCost = cost;
-		u.UpgrLvlAndMaxLvl = new Vector2(0, max);
-		u.UpgradeText = new[] { text + " upgrade", text };
-		u.InsertPoint = new Vector2(0.02f, 0.02f + 0.15f * row);
-		u.Size = 0.08f;
-		Art(u, text);
-	}
-
-	static void Weapon(int item, string text, int cost, int id, float x)
-	{
-		var u = Obj("UniUpgrade (" + text + ")", 0, 0, 0).AddComponent<UniUpgrade>();
-		u.UpgradeSystem = UpgradeSys.Normal;
-		u.ShowOnMenState = 4;
-		u.UpgradeID = id;
-		u.UpgradeItemNo = item;
-		u.UpgradeCost = cost;
-		u.UpgrLvlAndMaxLvl = new Vector2(1, 1);
+		u.UpgrLvlAndMaxLvl = new Vector2(simple ? 0 : max, max);
 		u.PreviousSkillAndLvl = new Vector2(-1, 0);
-		u.UpgradeText = new[] { text, text };
-		u.InsertPoint = new Vector2(x, 0.05f);
-		u.Size = 0.1f;
-		Art(u, text);
-	}
-
-	static void Art(UniUpgrade u, string text)
-	{
+		u.UpgradeText = new[] { text + " upgrade", text };
+		u.InsertPoint = new Vector2(x, y);
+		u.Size = simple ? 0.08f : 0.1f;
 		u.Ramka = Tex("Frame");
 		u.UpgradeButton = Tex("BuyButton");
 		u.UpgradeItemIcon = Tex(text + " icon");
