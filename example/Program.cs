@@ -81,6 +81,8 @@ public static class Program
 			+ ", upgrades " + List(CoinsHandler.Item) + ", inventory " + List(UMItems.Item) + ", quests " + List(UMQuests.Quest));
 		Console.WriteLine("kills " + Connector.MonsterKilled + ", monsters " + string.Join(", ", GameObject.FindGameObjectsWithTag("Monster")
 			.Select(m => m.name + " " + m.GetComponent<Monster>().MonsterHP + "HP at " + m.transform.position)));
+		Console.WriteLine("cameras " + string.Join(", ", Engine.SceneObjects.Select(g => g.GetComponent<Camera>()).Where(c => c != null)
+			.Select(c => c.name + (c.enabled ? " on" : " off") + (c.transform.parent == null ? "" : " behind " + c.transform.parent.name))));
 		Console.WriteLine(player == null ? "no player" : "player at " + player.transform.position + ", speed " + player.GetComponent<Rigidbody>().velocity.magnitude.ToString("F1") + " m/s");
 	}
 

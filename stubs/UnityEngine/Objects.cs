@@ -10,7 +10,8 @@ namespace UnityEngine
 {
 	public class Object
 	{
-		public string name = "";
+		string objectName = "";
+		public virtual string name { get => objectName; set => objectName = value; }
 		internal bool destroyed;
 
 		/// <summary>A destroyed object, or one of a scene that has been unloaded, compares equal to null.</summary>
@@ -162,6 +163,8 @@ namespace UnityEngine
 		internal bool awoken, started;
 		internal override bool Alive => !destroyed && gameObject != null;
 		public Transform transform => gameObject.transform;
+		/// <summary>A component goes by its object's name, as in Unity.</summary>
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
