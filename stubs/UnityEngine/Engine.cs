@@ -74,8 +74,8 @@ namespace UnityEngine
 			List<Component> live;
 			while ((live = Live().Where(c => !c.awoken).ToList()).Count > 0)
 				foreach (var c in live) { c.awoken = true; Call(c, "Awake"); }
-			foreach (var c in Live().Where(Runs).ToList())
-				if (!c.started && Runs(c)) { c.started = true; Call(c, "Start"); }
+			foreach (var c in Live().Where(c => !c.started).ToList())
+				if (Runs(c)) { c.started = true; Call(c, "Start"); }
 			Step("Update");
 			foreach (var rb in Live().OfType<Rigidbody>().ToList()) rb.transform.position += rb.velocity * Time.deltaTime;
 			Step("LateUpdate");
