@@ -29,9 +29,10 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>Clicks the middle of the button of the last frame whose text starts with this, and runs that frame.</summary>
-	protected static void Click(string text)
+	protected static void Click(string text) => ClickAt(Engine.Draws.Last(d => d.Kind == "button" && d.Text.StartsWith(text)).Rect);
+
+	protected static void ClickAt(Rect r)
 	{
-		var r = Engine.Draws.Last(d => d.Kind == "button" && d.Text.StartsWith(text)).Rect;
 		Engine.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
 		Engine.Frame();
 	}

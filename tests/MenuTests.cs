@@ -6,12 +6,6 @@ public class MenuTests : GameTest
 {
 	static Rect Drawn(string text) => Engine.Draws.First(d => d.Text == text).Rect;
 
-	static void ClickAt(Rect r)
-	{
-		Engine.Click = new Vector2(r.x + r.width / 2, r.y + r.height / 2);
-		Engine.Frame();
-	}
-
 	static void Buy(string row)
 	{
 		float y = Drawn(row + " icon").y;
