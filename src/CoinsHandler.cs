@@ -71,6 +71,7 @@ using UnityEngine;
 	/// <summary>
 	/// The upgrade screen of UniUpgrade's Normal mode, drawn in the middle of the screen: frame,
 	/// text, cost and a buy button that buys when coins suffice, else shows NotEnoughText.
+	/// A purchase closes the screen, so an entry that reached "Max" can't be bought again.
 	/// </summary>
 	public static void UpgradeScr(string Text, int Cost, Texture2D Frame, GUIStyle Style, int ItemNo, string BuyText, string NotEnoughText)
 	{
@@ -87,7 +88,7 @@ using UnityEngine;
 		
 		if(GUI.Button(BuyR, BuyText, Style))
 		{
-			if(Cost <= CoinsTotal) BuyItem(ItemNo, Cost);
+			if(Cost <= CoinsTotal) {BuyItem(ItemNo, Cost); UniUpgrade.UpgradeIDS = -1;}
 			else UMMessageLine.ShowMsg(NotEnoughText);
 		}
 	}

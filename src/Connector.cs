@@ -29,6 +29,7 @@ using UnityEngine;
 	[System.NonSerialized()] public static  GameObject PON;
 	[System.NonSerialized()] public static  string CurrentScene = "";
 	
+	// GunRotate keeps its own magazine and never writes this, so it stays 0.
 	[System.NonSerialized()] public static  int BulletsInMagazine;
 	
 	private  GameObject[] Monsters;

@@ -77,14 +77,10 @@ if(UsingWeapon == 2)BulletsTotal = 10+10*CoinsHandler.Item[6];
 if(UsingWeapon == 1)BulletsTotal = 3+3*CoinsHandler.Item[6];
 
 BulletsCurr = BulletsTotal;
-Connector.BulletsInMagazine = BulletsCurr;
 
 	}
 	
 	public virtual void Update () {
-		
-		// A save folds the magazine into the inventory and empties Connector.BulletsInMagazine.
-		BulletsCurr = Connector.BulletsInMagazine;
 		
 		// Muzzle flash stays on until the reload timer expires.
 		if(Reload>0)Reload -= 1 * Time.deltaTime;
@@ -156,7 +152,6 @@ Connector.BulletsInMagazine = BulletsCurr;
 			if(GUI.RepeatButton(ShootingButtonRect,"",EmtyGUI)) {
 				CoinsHandler.SellItem(9);
 				BulletsCurr = BulletsTotal;
-				Connector.BulletsInMagazine = BulletsCurr;
 			}
 		}
 		
@@ -171,7 +166,6 @@ Connector.BulletsInMagazine = BulletsCurr;
 	{
 		Connector.PlaySound = 8;
 		BulletsCurr--;
-		Connector.BulletsInMagazine = BulletsCurr;
 		if(Mode == 2){
 		Reload = 0.3f;
 		gunAM.SetActive(true);

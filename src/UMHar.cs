@@ -25,12 +25,13 @@ using UnityEngine;
 		PlayerPrefs.SetFloat("PlayerMaxMP",PlayerMaxMP);
 	}
 	
+	// A value that was never saved keeps its current one.
 	public static void LoadHar()
 	{
-		PlayerHP = PlayerPrefs.GetFloat("PlayerHP");
-		PlayerMaxHP = PlayerPrefs.GetFloat("PlayerMaxHP");
-		PlayerMP = PlayerPrefs.GetFloat("PlayerMP");
-		PlayerMaxMP = PlayerPrefs.GetFloat("PlayerMaxMP");
+		PlayerHP = PlayerPrefs.GetFloat("PlayerHP",PlayerHP);
+		PlayerMaxHP = PlayerPrefs.GetFloat("PlayerMaxHP",PlayerMaxHP);
+		PlayerMP = PlayerPrefs.GetFloat("PlayerMP",PlayerMP);
+		PlayerMaxMP = PlayerPrefs.GetFloat("PlayerMaxMP",PlayerMaxMP);
 	}
 	
 	public static void SaveLevels()
@@ -40,6 +41,6 @@ using UnityEngine;
 	
 	public static void LoadLvlSeed()
 	{
-		CurrentExp = PlayerPrefs.GetInt("CurrentExp");
+		CurrentExp = PlayerPrefs.GetInt("CurrentExp",CurrentExp);
 	}
 }

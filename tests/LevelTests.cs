@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -264,11 +265,11 @@ public class LevelTests : GameTest
 		Load("Game");
 		for (int box = 1; box >= 0; box--)
 		{
-			Assert.Equal(20, Connector.BulletsInMagazine);
+			Assert.True(Shows("20/20"));
 			Engine.Pointer = FireButton;
-			for (int i = 0; i < 1000 && Connector.BulletsInMagazine > 0; i++) Engine.Frame();
+			for (int i = 0; i < 1000 && Engine.Draws.Any(d => d.Text != null && d.Text.EndsWith("/20")); i++) Engine.Frame();
 			Engine.Frame();
-			Assert.Equal(box == 1 ? 20 : 0, Connector.BulletsInMagazine);
+			Assert.Equal(box == 1, Shows("20/20"));
 			Assert.Equal(0, CoinsHandler.Item[9]);
 		}
 		Assert.False(Shows("Fire") || Shows("Reload"));

@@ -135,14 +135,16 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void NormalUpgradeOpensItsScreenWhoseBuyButtonBuys()
+	public void NormalUpgradeOpensItsScreenWhoseBuyButtonBuysOnceAndClosesIt()
 	{
 		PlayerPrefs.SetInt("CoinsTotal", 600);
 		Load("Men");
 		Click("Weapons");
 		ClickAt(Drawn("Machine gun icon"));
 		Click("Buy");
+		Engine.Frame();
 		Assert.Equal((100, 1), (CoinsHandler.CoinsTotal, CoinsHandler.Item[4]));
+		Assert.False(Shows("Buy"));
 		ClickAt(Drawn("Cannon icon"));
 		Click("Buy");
 		Engine.Frame();

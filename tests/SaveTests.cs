@@ -17,6 +17,8 @@ public class SaveTests : GameTest
 		UMHar.CurrentExp = 30;
 		Monsters[2].SetStat(1);
 		UMSaveLoad.SavePlayer();
+		Engine.Frame();
+		Assert.True(Shows("10/10"));
 		Load("Men");
 		Array.Clear(UMItems.Item);
 		UMQuests.SetQuest(5, 0);
@@ -25,7 +27,7 @@ public class SaveTests : GameTest
 		Engine.Frames(3);
 		Assert.Equal("Game_1", Application.loadedLevelName);
 		Assert.Equal(new Vector3(5, 0, -4), Player.transform.position);
-		Assert.Equal(14, UMItems.Item[39]);
+		Assert.Equal(4, UMItems.Item[39]);
 		Assert.Null(GameObject.Find("Fuel Can"));
 		Assert.Equal(3, UMQuests.CheckQuest(5));
 		Assert.Equal(30, UMHar.CurrentExp);
@@ -37,11 +39,14 @@ public class SaveTests : GameTest
 	{
 		Load("Men");
 		UMSaveLoad.SavePlayer();
+		Assert.True(Logged("Saving failed"));
+		Load("Game");
+		UMHar.CurrentExp = 30;
 		UMSaveLoad.LoadPlayer();
 		Engine.Frame();
-		Assert.True(Logged("Saving failed"));
 		Assert.True(Logged("Loading failed"));
-		Assert.Equal("Men", Application.loadedLevelName);
+		Assert.Equal("Game", Application.loadedLevelName);
+		Assert.Equal((100f, 100f, 100f, 30), (UMHar.PlayerHP, UMHar.PlayerMP, UMHar.PlayerMaxHP, UMHar.CurrentExp));
 	}
 
 	[Fact]
