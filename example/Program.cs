@@ -49,7 +49,9 @@ public static class Program
 			case "screen": PrintScreen(); break;
 			case "state": State(); break;
 			case "move":
-				GameObject.FindWithTag("Player").transform.position = new Vector3(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]));
+				var player = GameObject.FindWithTag("Player");
+				if (player == null) Console.WriteLine("no player");
+				else player.transform.position = new Vector3(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]));
 				break;
 			case "quit": return false;
 			default: Console.WriteLine(Help); break;

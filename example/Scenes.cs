@@ -164,7 +164,7 @@ public static class Scenes
 		Waypoint(10, 30);
 		Waypoint(0, 40);
 
-		var zombie = MonsterPrefab();
+		var zombie = MonsterPrefab("Zombie", 100);
 		Object.Instantiate(zombie, new Vector3(0, 0, 20), Quaternion.identity);
 		var patrol = (GameObject)Object.Instantiate(zombie, new Vector3(-10, 0, 25), Quaternion.identity);
 		patrol.GetComponent<Monster>().WaypointO = w1;
@@ -177,6 +177,11 @@ public static class Scenes
 		resp.Monster = zombie;
 		resp.Timer = 5;
 		resp.SetMonsterName = "Spawned zombie";
+		// The alternative monster: by chance in Game_1, in Game_2 once quest 1 (missions done) reaches 3.
+		if (name == "Game_1" || name == "Game_2") resp.AlternativeMonster = MonsterPrefab("Big zombie", 200);
+		resp.StartRespAlternAfterQuest = name == "Game_2";
+		resp.QuestID = 1;
+		resp.TargetQuestState = 3;
 
 		var fuel = Obj("Fuel Can", -3, 0, 8);
 		var can = fuel.AddComponent<SimpleItem>();
@@ -241,13 +246,14 @@ public static class Scenes
 	}
 
 	/// <summary>A zombie kept out of the scene, placed and spawned by copies.</summary>
-	static GameObject MonsterPrefab()
+	static GameObject MonsterPrefab(string name, float hp)
 	{
-		var zombie = Engine.Prefab(Obj("Zombie", 0, 0, 0, null, "Monster"));
+		var zombie = Engine.Prefab(Obj(name, 0, 0, 0, null, "Monster"));
 		zombie.AddComponent<Animator>();
 		Collider<CharacterController>(zombie, 0.5f);
 		zombie.AddComponent<AudioSource>().clip = Clip("Roar");
 		var m = zombie.AddComponent<Monster>();
+		m.MonsterHP = hp;
 		m.Zombie = true;
 		m.Agressive = true;
 		m.ReturningToStartPlace = true;

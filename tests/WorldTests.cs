@@ -164,22 +164,19 @@ public class WorldTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, false)]
-	[InlineData(1, true)]
-	public void TheAlternativeMonsterSpawnsOnlyFromItsQuestState(int state, bool alternative)
+	[InlineData("Game_2", 2, false)]
+	[InlineData("Game_2", 3, true)]
+	[InlineData("Game_1", 0, true)]
+	public void TheAlternativeMonsterSpawnsByChanceOrOnlyFromItsQuestState(string scene, int state, bool alternative)
 	{
-		PlayerPrefs.SetInt("Quest_3", state);
-		Engine.LoadScene("Game");
+		PlayerPrefs.SetInt("Quest_1", state);
+		Engine.LoadScene(scene);
 		var r = Spawner;
 		r.Timer = 0;
 		r.SetMonsterName = "";
-		r.AlternativeMonster = Engine.Prefab(new GameObject("Ghoul"));
-		r.StartRespAlternAfterQuest = true;
-		r.QuestID = 3;
-		r.TargetQuestState = 1;
 		Engine.Frames(10);
-		Assert.Equal(8, Count("Zombie(Clone)") + Count("Ghoul(Clone)"));
-		Assert.Equal(alternative, Count("Ghoul(Clone)") > 0);
+		Assert.Equal(8, Count("Zombie(Clone)") + Count("Big zombie(Clone)"));
+		Assert.Equal(alternative, Count("Big zombie(Clone)") > 0);
 	}
 
 	[Fact]
