@@ -32,7 +32,7 @@ using UnityEngine;
 		for(int i = 0; i < UniqueCoin.Length; i++) UniqueCoin[i] = PlayerPrefs.GetInt("UniqueCoin_"+i);
 	}
 	
-	public static void Save()
+	private static void Save()
 	{
 		PlayerPrefs.SetInt("CoinsTotal",CoinsTotal);
 		PlayerPrefs.SetInt("AlterCoinsTotal",AlterCoinsTotal);

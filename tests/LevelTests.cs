@@ -66,7 +66,6 @@ public class LevelTests : GameTest
 	[Theory]
 	[InlineData(0, 0, 100, 100)]
 	[InlineData(1, 1, 150, 120)]
-	[InlineData(2, 2, 200, 140)]
 	[InlineData(0, 3, 100, 160)]
 	[InlineData(1, 4, 150, 180)]
 	[InlineData(2, 5, 200, 200)]

@@ -14,7 +14,6 @@ namespace UnityEngine
 		internal static List<GameObject> Objects = new List<GameObject>();
 		internal static int SceneNumber;
 		internal static string PendingLevel;
-		public static int FrameCount { get; private set; }
 
 		/// <summary>The host's click for the next frame, in GUI coordinates (y down); a button uses it up.</summary>
 		public static Vector2? Click;
@@ -67,10 +66,9 @@ namespace UnityEngine
 		/// One frame: Awake for new components of active objects, Start for those not started, Update,
 		/// Rigidbody motion, LateUpdate, OnGUI, then a pending level load.
 		/// </summary>
-		public static void Frame(float seconds = 1 / 60f)
+		public static void Frame()
 		{
-			FrameCount++;
-			Time.deltaTime = seconds * Time.timeScale;
+			Time.deltaTime = Time.timeScale / 60f;
 			List<Component> live;
 			while ((live = Live().Where(c => !c.awoken).ToList()).Count > 0)
 				foreach (var c in live) { c.awoken = true; Call(c, "Awake"); }
@@ -85,9 +83,9 @@ namespace UnityEngine
 			if (PendingLevel != null) LoadScene(PendingLevel);
 		}
 
-		public static void Frames(int count, float seconds = 1 / 60f)
+		public static void Frames(int count)
 		{
-			for (int i = 0; i < count; i++) Frame(seconds);
+			for (int i = 0; i < count; i++) Frame();
 		}
 
 		static IEnumerable<Component> Live() => Active().SelectMany(g => g.components).Where(c => c.Alive).ToList();

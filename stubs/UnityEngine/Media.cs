@@ -31,7 +31,6 @@ namespace UnityEngine
 		public bool GetBool(string name) => parameters.TryGetValue(name, out var v) && v is bool b && b;
 		public void SetInteger(string name, int value) => parameters[name] = value;
 		public void SetFloat(string name, float value) => parameters[name] = value;
-		public float GetFloat(string name) => parameters.TryGetValue(name, out var v) && v is float f ? f : 0;
 	}
 
 	public class Camera : Behaviour
@@ -43,9 +42,9 @@ namespace UnityEngine
 		public int fontSize;
 	}
 
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
-	public enum KeyCode { None, Escape }
+	public enum KeyCode { Escape }
 
 	/// <summary>One GUI call of the frame: "texture", "label", "button" or "repeat", its rect and its text or texture name.</summary>
 	public class GuiDraw

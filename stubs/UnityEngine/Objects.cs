@@ -24,13 +24,11 @@ namespace UnityEngine
 		}
 		public static bool operator !=(Object a, Object b) => !(a == b);
 		public static implicit operator bool(Object o) => IsAlive(o);
-		public override bool Equals(object o) => ReferenceEquals(this, o);
-		public override int GetHashCode() => base.GetHashCode();
 		public override string ToString() => name + " (" + GetType().FullName + ")";
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			var go = original as GameObject ?? ((Component)original).gameObject;
+			var go = (GameObject)original;
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
 			var copy = go.CloneTree(map, null);
 			foreach (var pair in map)
@@ -38,7 +36,7 @@ namespace UnityEngine
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			copy.name = go.name + "(Clone)";
-			return original is GameObject ? copy : (Object)map[original];
+			return copy;
 		}
 
 		/// <summary>Field values copied; references into the original remapped to the copy.</summary>
@@ -64,8 +62,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			if (obj is GameObject go) go.DestroyTree();
-			else if (obj is Component c && !(c is Transform)) { c.destroyed = true; c.gameObject.components.Remove(c); }
-			else if (!ReferenceEquals(obj, null)) obj.destroyed = true;
 		}
 	}
 
@@ -78,7 +74,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public Transform transform { get; }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -219,8 +214,7 @@ namespace UnityEngine
 			set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
 		}
 
-		public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value.x, value.y, value.z); }
-		public int childCount => children.Count;
+		public Vector3 localEulerAngles => localRot.eulerAngles;
 		public Transform GetChild(int index) => children[index];
 
 		/// <summary>Rotations are in local space, as Unity's default Space.Self.</summary>

@@ -15,11 +15,7 @@ namespace UnityEngine
 	public class CharacterController : Collider
 	{
 		/// <summary>Moves by the x/z speed times the frame time, as Unity's does on flat ground.</summary>
-		public bool SimpleMove(Vector3 speed)
-		{
-			transform.position += new Vector3(speed.x, 0, speed.z) * Time.deltaTime;
-			return true;
-		}
+		public void SimpleMove(Vector3 speed) => transform.position += new Vector3(speed.x, 0, speed.z) * Time.deltaTime;
 	}
 
 	public class Rigidbody : Component
@@ -30,7 +26,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 		public Transform transform => collider == null ? null : collider.transform;
 	}
 
@@ -56,7 +51,7 @@ namespace UnityEngine
 				float t = along - (float)Math.Sqrt(h2);
 				if (t < 0 || t > maxDistance || t >= best) continue;
 				best = t;
-				hitInfo = new RaycastHit { collider = c, distance = t };
+				hitInfo = new RaycastHit { collider = c };
 			}
 			return hitInfo.collider != null;
 		}

@@ -18,7 +18,7 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float timeScale = 1;
-		/// <summary>The host's frame time times timeScale.</summary>
+		/// <summary>A frame of 1/60 s times timeScale.</summary>
 		public static float deltaTime { get; internal set; }
 	}
 
@@ -36,7 +36,6 @@ namespace UnityEngine
 		public static void InitState(int seed) => rng = new System.Random(seed);
 		/// <summary>max is exclusive, as Unity's int Range.</summary>
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
 	}
 
 	public static class Debug
@@ -96,8 +95,8 @@ namespace UnityEngine
 		public static void SetString(string key, string value) => Set(key, value);
 		public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out var v) && v is int i ? i : defaultValue;
 		public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out var v) && v is float f ? f : defaultValue;
-		public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-		public static void DeleteAll()
+		public static string GetString(string key) => values.TryGetValue(key, out var v) && v is string s ? s : "";
+		internal static void DeleteAll()
 		{
 			values.Clear();
 			if (file != null) System.IO.File.Delete(file);
