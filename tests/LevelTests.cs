@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -266,7 +265,7 @@ public class LevelTests : GameTest
 		{
 			Assert.True(Shows("20/20"));
 			Engine.Pointer = FireButton;
-			for (int i = 0; i < 1000 && Engine.Draws.Any(d => d.Text != null && d.Text.EndsWith("/20")); i++) Engine.Frame();
+			for (int i = 0; i < 1000 && Shows("Fire"); i++) Engine.Frame();
 			Engine.Frame();
 			Assert.Equal(box == 1, Shows("20/20"));
 			Assert.Equal(0, CoinsHandler.Item[9]);
