@@ -179,9 +179,7 @@ public static class Scenes
 		resp.SetMonsterName = "Spawned zombie";
 		// The alternative monster: by chance in Game_1, in Game_2 once quest 1 (missions done) reaches 3.
 		if (name == "Game_1" || name == "Game_2") resp.AlternativeMonster = MonsterPrefab("Big zombie", 200);
-		resp.StartRespAlternAfterQuest = name == "Game_2";
-		resp.QuestID = 1;
-		resp.TargetQuestState = 3;
+		if (name == "Game_2") { resp.StartRespAlternAfterQuest = true; resp.QuestID = 1; resp.TargetQuestState = 3; }
 
 		var fuel = Obj("Fuel Can", -3, 0, 8);
 		var can = fuel.AddComponent<SimpleItem>();
