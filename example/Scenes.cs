@@ -96,7 +96,7 @@ public static class Scenes
 		Button("UniButton (UseGun)", "Use cannon", 2, 602, 0.1f, 0.4f);
 		Button("UniButton (UseMG)", "Use machine gun", 2, 601, 0.1f, 0.5f);
 		foreach (int state in new[] { 200, 2, 3, 4 }) Button("UniButton (Back " + state + ")", "Back", state, 0, 0.75f, 0.85f);
-		// Simple mode: one row an upgrade, price compounding with each level bought.
+		// Simple mode: one row an upgrade, its price the base times the level to buy.
 		Upgrade(UpgradeSys.Simple, 2, "HP", 100, 2, 0.02f, 0.02f);
 		Upgrade(UpgradeSys.Simple, 3, "Fuel", 50, 5, 0.02f, 0.17f);
 		Upgrade(UpgradeSys.Simple, 5, "Reward", 80, 5, 0.02f, 0.32f);

@@ -137,7 +137,7 @@ string[] BuyText = new string[2];
 			if(PreviousSkillAndLvl.x > -1)PreviousCheck = CoinsHandler.Item[(int)PreviousSkillAndLvl.x];
 			if(PreviousSkillAndLvl.x == -1 && UpgrLvlAndMaxLvl.x > CoinsHandler.Item[UpgradeItemNo])UpgradeStats(0);
 			// A prerequisite item still at level 0 keeps this entry hidden even if y is 0.
-			if(PreviousCheck != 0 && PreviousCheck == PreviousSkillAndLvl.y)UpgradeStats(0);
+			if(PreviousCheck != 0 && PreviousCheck >= PreviousSkillAndLvl.y)UpgradeStats(0);
 		
 		
 		}
@@ -162,9 +162,9 @@ string[] BuyText = new string[2];
 		  if(GUI.Button(CoinsAfterPrise,"",EmtyGUI)){
         if(UpgradeCost<=CoinsHandler.CoinsTotal){
         	CoinsHandler.BuyItem(UpgradeItemNo,UpgradeCost);
-			// Cost compounds from the current cost, not the base: 100 after buying level 1 becomes
-			// 200, then 600 after level 2.
-			UpgradeCost *= (CoinsHandler.Item[UpgradeItemNo]+1);
+			// The cost is the base price times the owned level plus one, as Start sets it: 100
+			// after buying level 1 becomes 200, then 300 after level 2.
+			UpgradeCost = UpgradeCost / CoinsHandler.Item[UpgradeItemNo] * (CoinsHandler.Item[UpgradeItemNo]+1);
 			
         }
         else UMMessageLine.ShowMsg(CoinsHandler.CantBuyUpgradeTextS[UMStats.Lang]);

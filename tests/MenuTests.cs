@@ -104,7 +104,7 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void SimpleUpgradeBuysAndCompoundsItsPrice()
+	public void SimpleUpgradeBuysAndRaisesItsPriceByLevel()
 	{
 		PlayerPrefs.SetInt("CoinsTotal", 1000);
 		Load("Men");
@@ -113,7 +113,7 @@ public class MenuTests : GameTest
 		Buy("Fuel");
 		Engine.Frame();
 		Assert.Equal((850, 2), (CoinsHandler.CoinsTotal, PlayerPrefs.GetInt("Item_3")));
-		Assert.True(Shows("300"));
+		Assert.True(Shows("150"));
 	}
 
 	[Fact]
@@ -150,5 +150,16 @@ public class MenuTests : GameTest
 		Engine.Frame();
 		Assert.Equal((100, 0), (CoinsHandler.CoinsTotal, CoinsHandler.Item[1]));
 		Assert.True(Shows("Not enough of ") && Shows("Max"));
+	}
+
+	[Fact]
+	public void NormalUpgradeShowsOnceItsPrerequisiteReachedItsLevel()
+	{
+		PlayerPrefs.SetInt("Item_2", 2);
+		Engine.LoadScene("Men");
+		GameObject.Find("UniUpgrade (Cannon)").GetComponent<UniUpgrade>().PreviousSkillAndLvl = new Vector2(2, 1);
+		Engine.Frames(2);
+		Open("Weapons");
+		Assert.True(Shows("Cannon icon"));
 	}
 }
