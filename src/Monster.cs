@@ -46,7 +46,7 @@ public class Monster : MonoBehaviour
 	public AudioClip[] DamageSound = new AudioClip[2];
 	
 	[System.NonSerialized]
-	public static AudioSource[] DS=new AudioSource[2];
+	public AudioSource[] DS=new AudioSource[2];
 	int RandomSound;
 	AudioSource ZombieRoar;
 	
@@ -247,7 +247,7 @@ public class Monster : MonoBehaviour
 				
 				// Damage lands halfway through the recharge, e.g. with a recharge of 2 the hit
 				// comes after 1 second, giving the animation time to connect.
-				if(AtkRe<AttackRecharge/2&&NotBusy==false&&animator.GetBool("Attack")==true)
+				if(AtkRe<AttackRecharge/2&&NotBusy==false&&animator!=null&&animator.GetBool("Attack")==true)
 				{
 					if(Zombie==true)
 						ZombieRoar.Play();
@@ -547,7 +547,7 @@ public class Monster : MonoBehaviour
 	
 	public virtual void ZombieInit()
 	{
-		animator.SetBool("Zombie",Zombie);
+		AnimSet("Zombie",Zombie);
 		AnimSet("EatingOnFloor",DoingSomething);
 		ZombieRoar = (AudioSource)MonsterObj.GetComponent(typeof(AudioSource));
 	}
@@ -614,7 +614,7 @@ public class Monster : MonoBehaviour
 	public virtual void StartAttack()
 	{
 		curSpeed = 0;
-		if(!animator.GetBool("Attack"))
+		if(animator==null||!animator.GetBool("Attack"))
 		{
 			AtkRe = AttackRecharge;
 			AnimSet("Attack",true);
@@ -693,7 +693,10 @@ public class Monster : MonoBehaviour
 		if(PatrolState==2)
 			if(DistToStartPlace>2)
 			{
-				curSpeed = MonsterSpeed;
+				if(Zombie==false)
+					curSpeed = MonsterSpeed;
+				else
+					curSpeed = ZombieSpeed;
 				if(StepSide==false)
 					MonsterObjT.LookAt(new Vector3(MonsterStartPlace.x,MonsterObjP.y,MonsterStartPlace.z));
 			}

@@ -88,7 +88,7 @@ public virtual void Start () {
 		
 		// Computed here too because destructibles take damage without going through DealDmg.
 		DamShow = (int)((10 * MachineSpeed) * DamageModifer);
-			   if(hit[Mode].collider.tag == "Monster")
+			   if(hit[Mode].collider.tag == "Monster" && DealDamageDown==0)
 				   {
 				    DealDmg(Mode);
 				    Fireballs.CastBlood(hit[Mode].transform);
