@@ -30,14 +30,15 @@ using UnityEngine;
 	//Use this for initialization
 	public virtual void Start () 
 	{
+		SoundsTotal = GameSounds.Length;
 		GameSoundsA = new AudioSource[SoundsTotal];
 		
 		SoundsCount = SoundsTotal-1;
 		
 		ThisObject = this.gameObject;
 
-		// Counts down from 9 to 0; an AudioSource is added only for slots that have a clip, so
-		// null slots keep no source.
+		// Counts down from the last slot to 0; an AudioSource is added only for slots that have a
+		// clip, so null slots keep no source.
 		for(; SoundsCount != -1 ; SoundsCount--) if(GameSounds[SoundsCount] != null)
 		{
 			GameSoundsA[SoundsCount] = (AudioSource)ThisObject.AddComponent(typeof(AudioSource));
@@ -69,7 +70,7 @@ using UnityEngine;
 	
 	public virtual void SoundPlay(int Mode)
 	{
-		// Mode must be 0 to 9 and its slot must have had a clip at Start; otherwise the source is
+		// Mode must be a slot of GameSounds that had a clip at Start; otherwise the source is
 		// null or the index is out of range.
 		GameSoundsA[Mode].Play();
 	}
