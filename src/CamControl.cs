@@ -83,7 +83,7 @@ public class CamControl : MonoBehaviour
 			PlayerS = Player;
 			PlayerT = Player.transform;
 		}
-		if (!DisabledAll)
+		if (!DisabledAll && PlayerT != null)
 		{
 			PlayerPos = PlayerT.position;
 			if (Cam1 != null) P2C1 = Vector3.Distance(PlayerPos, Cam1T.position);
@@ -119,7 +119,7 @@ public class CamControl : MonoBehaviour
 			}
 		}
 
-		else
+		else if (DisabledAll)
 		{
 			// DisabledAll turns every camera off regardless of distance.
 			if (Cam1 != null) Cam1.enabled = false;

@@ -50,21 +50,21 @@ using UnityEngine;
 			
 			// Instantiates copies at indices 4 down to 0 and deactivates each one; the loop ends
 			// with DropCount[0] at -1.
-			for(; DropCount[0] != -1 ; Drop_0[DropCount[0]].SetActive(false), DropCount[0] = DropCount[0]-1) Drop_0[DropCount[0]] = (GameObject)Instantiate(Drop[0], new Vector3(0,0,0), new Quaternion(0,0,0,0));
+			for(; DropCount[0] != -1 ; Drop_0[DropCount[0]].SetActive(false), DropCount[0] = DropCount[0]-1) Drop_0[DropCount[0]] = (GameObject)Instantiate(Drop[0], new Vector3(0,0,0), Quaternion.identity);
 		}
 		
 		if(Drop[1] != null)
 		{
 			DropCount[1] = DropCountStat;
 			
-			for(; DropCount[1] != -1 ; Drop_1[DropCount[1]].SetActive(false), DropCount[1] = DropCount[1]-1) Drop_1[DropCount[1]] = (GameObject)Instantiate(Drop[1], new Vector3(0,0,0), new Quaternion(0,0,0,0));
+			for(; DropCount[1] != -1 ; Drop_1[DropCount[1]].SetActive(false), DropCount[1] = DropCount[1]-1) Drop_1[DropCount[1]] = (GameObject)Instantiate(Drop[1], new Vector3(0,0,0), Quaternion.identity);
 		}
 		
 		if(Drop[2] != null)
 		{
 			DropCount[2] = DropCountStat;
 			
-			for(; DropCount[2] != -1 ; Drop_2[DropCount[2]].SetActive(false), DropCount[2] = DropCount[2]-1) Drop_2[DropCount[2]] = (GameObject)Instantiate(Drop[2], new Vector3(0,0,0), new Quaternion(0,0,0,0));
+			for(; DropCount[2] != -1 ; Drop_2[DropCount[2]].SetActive(false), DropCount[2] = DropCount[2]-1) Drop_2[DropCount[2]] = (GameObject)Instantiate(Drop[2], new Vector3(0,0,0), Quaternion.identity);
 		}
 	}
 	//=========================================

@@ -96,9 +96,8 @@ using UnityEngine;
 	{
 		Rand = Random.Range(0, 100);
 		
-		// Rand is 0 to 99, so ChanseToDrop 0 still gives a 1 percent chance, and 99 or more always
-		// drops.
-		if(ChanseToDrop>=Rand)
+		// Rand is 0 to 99, so ChanseToDrop is the percent chance: 0 never drops, 100 always does.
+		if(ChanseToDrop>Rand)
 		{
 			RandomItemVal = Random.Range(0, DropController.ItemsTotal);
 			

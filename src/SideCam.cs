@@ -94,7 +94,7 @@ public class SideCam : MonoBehaviour
 				ThisGOT.LookAt(new Vector3(PlayerT.position.x, PlayerT.position.y, PlayerT.position.z));
 			}
 			else if (Cannon == null) ThisGOT.LookAt(new Vector3(PlayerT.position.x, PlayerT.position.y, PlayerT.position.z));
-			else ThisGOT.localRotation = new Quaternion(0, 0, 0, 0);
+			else ThisGOT.localRotation = Quaternion.identity;
 		}
 	}
 
