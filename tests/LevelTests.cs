@@ -22,8 +22,9 @@ public class LevelTests : GameTest
 
 	static Rigidbody Body => Player.GetComponent<Rigidbody>();
 
-	// Drives into the thing placed before the leftmost ram sensor only, puts it back, stops the car and
-	// returns the ram damage 10 x mph x factor at the speed the car had.
+	// Drives into the thing placed offset left of the leftmost ram sensor (a small negative offset reaches the
+	// next sensor too), puts it back, stops the car and returns the ram damage 10 x mph x factor at the speed
+	// the car had.
 	static int RamInto(GameObject thing, float offset, float speed, float factor = 1)
 	{
 		var home = thing.transform.position;
@@ -274,15 +275,16 @@ public class LevelTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(0, 1f)]
-	[InlineData(1, 1.2f)]
-	[InlineData(5, 2f)]
-	public void RammingAMonsterDeals10AMphTimesTheSpikes(int spikes, float factor)
+	[InlineData(0, 1f, 0.1f)]
+	[InlineData(1, 1.2f, 0.1f)]
+	[InlineData(5, 2f, 0.1f)]
+	[InlineData(0, 1f, -0.25f)]
+	public void RammingAMonsterDeals10AMphTimesTheSpikes(int spikes, float factor, float offset)
 	{
 		PlayerPrefs.SetInt("Item_8", spikes);
 		Load("Game");
 		var zombie = Monsters[0];
-		int damage = RamInto(zombie.gameObject, 0.1f, 4, factor);
+		int damage = RamInto(zombie.gameObject, offset, 4, factor);
 		Assert.Equal(100 - damage, zombie.MonsterHP);
 		Assert.True(Shows("Damage " + damage));
 	}

@@ -29,9 +29,22 @@ public class WorldTests : GameTest
 		Assert.Equal(60, UMHar.PlayerHP);
 		int exp = UMHar.CurrentExp;
 		zombie.TakeDamage(100);
-		Engine.Frame();
+		Engine.Frames(3);
 		Assert.Equal(exp + 10, UMHar.CurrentExp);
 		Assert.False(zombie.GetComponent<CharacterController>().enabled);
+	}
+
+	[Fact]
+	public void AMonsterWithoutAnAnimatorChasesWithoutErrors()
+	{
+		Engine.LoadScene("Game");
+		var go = new GameObject("Bare zombie") { tag = "Monster" };
+		go.transform.position = new Vector3(0, 0, 8);
+		go.AddComponent<CharacterController>();
+		var m = go.AddComponent<Monster>();
+		m.Zombie = m.Agressive = true;
+		Engine.Frames(600);
+		Assert.True(Dist(m, 0, 0) < 5);
 	}
 
 	[Fact]
@@ -128,12 +141,19 @@ public class WorldTests : GameTest
 		var ways = GameObject.FindGameObjectsWithTag("AdvansedWaypoint");
 		foreach (var w in ways)
 		{
-			Assert.Contains(w.GetComponent<AdvansedWaypoint>().WaypointToMove_1, ways.Where(o => o != w));
+			var a = w.GetComponent<AdvansedWaypoint>();
+			Assert.Equal(ways.Where(o => o != w).ToHashSet(), new[] { a.WaypointToMove_1, a.WaypointToMove_2 }.ToHashSet());
 			Assert.False(w.transform.GetChild(0).gameObject.activeSelf);
 		}
 		var m = Monsters[1];
 		RunUntil(() => Dist(m, 10, 30) < 1 || Dist(m, 0, 40) < 1);
 		Assert.True(Dist(m, 10, 30) < 1 || Dist(m, 0, 40) < 1);
+		// Two waypoints link each other.
+		Engine.LoadScene("Game");
+		UnityEngine.Object.Destroy(GameObject.FindGameObjectsWithTag("AdvansedWaypoint")[2]);
+		Engine.Frames(2);
+		ways = GameObject.FindGameObjectsWithTag("AdvansedWaypoint");
+		Assert.Equal(ways[1], ways[0].GetComponent<AdvansedWaypoint>().WaypointToMove_1);
 	}
 
 	[Fact]
@@ -283,7 +303,10 @@ public class WorldTests : GameTest
 	[Fact]
 	public void ARequestedSoundPlaysOnceAndTheMenuMusicLoops()
 	{
-		Load("Men");
+		Engine.LoadScene("Men");
+		var sounds = GameObject.Find("Scene").GetComponent<UMSounds>();
+		Array.Resize(ref sounds.GameSounds, 3); // an inspector array shorter than ten
+		Engine.Frames(2);
 		Assert.True(Logged("playing Menu Music (loop)"));
 		Connector.PlaySound = 2;
 		Engine.Frames(3);
