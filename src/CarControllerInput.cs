@@ -7,8 +7,6 @@ public class CarControllerInput : MonoBehaviour {
 [System.NonSerialized]
 public static bool PlayerControllCar = true;
 
-const bool FUCK = true;
-
 GameObject Machine;
 Transform MachineT;
 Rigidbody MachineRB;
@@ -41,7 +39,7 @@ float MoveAngle;
 		MoveAngle = Vector3.Angle(MoveDir,MachineT.TransformDirection( Vector3.forward) );
 		}
 		
-		if(UMHar.PlayerHP > 0 && UMHar.PlayerMP > 0 && PlayerControllCar==FUCK){
+		if(UMHar.PlayerHP > 0 && UMHar.PlayerMP > 0 && PlayerControllCar){
 		if(Input.GetKey("w") || Connector.JoyInputY < 0){
 			v = 1;
 			DropTimeM = 2;
@@ -61,7 +59,7 @@ float MoveAngle;
 			if(!(MoveAngle<=110))v=0.3f;
 			if(!(MoveAngle>=45))v=-0.3f;
 		}
-		if(PlayerControllCar==FUCK){
+		if(PlayerControllCar){
 			if(Input.GetKey("a") || Connector.JoyInputX == 2){
 				h = -0.99f;
 				DropTimeR = 2;

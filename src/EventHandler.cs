@@ -103,7 +103,6 @@ public class EventHandler : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag1 = true;
 		// BackTimer keeps a held Escape key from toggling pause every frame.
 		if (BackTimer > 0) BackTimer--;
 		if (Reinit > 0)
@@ -259,27 +258,27 @@ public class EventHandler : MonoBehaviour
 			{
 				// 3003 is set once, when the quest is met. A later 3010 ends the level, passing
 				// its mission number.
-				if (QuestKillMonsters.QuestCheck() == flag1 && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
+				if (QuestKillMonsters.QuestCheck() && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
 				if (Stat.MenState == 3010) EndLevel(1);
 			}
 			if (Application.loadedLevelName == "Game_1")
 			{
-				if (QuestKillMonsters.QuestCheck() == flag1 && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
+				if (QuestKillMonsters.QuestCheck() && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
 				if (Stat.MenState == 3010) EndLevel(2);
 			}
 			if (Application.loadedLevelName == "Game_2")
 			{
-				if (QuestFindPlace.QuestCheck() == flag1 && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
+				if (QuestFindPlace.QuestCheck() && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
 				if (Stat.MenState == 3010) EndLevel(3);
 			}
 			if (Application.loadedLevelName == "Game_3")
 			{
-				if (QuestFindPlace.QuestCheck() == flag1 && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
+				if (QuestFindPlace.QuestCheck() && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
 				if (Stat.MenState == 3010) EndLevel(4);
 			}
 			if (Application.loadedLevelName == "Game_4")
 			{
-				if (QuestFindPlace.QuestCheck() == flag1 && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
+				if (QuestFindPlace.QuestCheck() && Stat.MenState != 3003 && Stat.MenState != 3010) Stat.MenState = 3003;
 				if (Stat.MenState == 3010) EndLevel(5);
 			}
 		}

@@ -134,9 +134,7 @@ BulletsCurr = BulletsTotal;
 	
 	public virtual void OnGUI () {
 		
-		bool Fuck = true;
-
-		if(UMStats.Paused == false && UMStats.CustomPause == false && UsingFireButton == Fuck){
+		if(UMStats.Paused == false && UMStats.CustomPause == false && UsingFireButton){
 		GUI.DrawTexture(LArrowR,LArrow);
 		GUI.DrawTexture(RArrowR,RArrow);
 	

@@ -57,8 +57,6 @@ using UnityEngine;
 	
 	public virtual void Update () 
 	{
-		bool TRU=true;
-		
 		if(Player == null)
 		{
 			Player = GameObject.FindWithTag("Player");
@@ -76,7 +74,7 @@ using UnityEngine;
 		}
 		
 		//Collection
-		if(ItemDropped == TRU)
+		if(ItemDropped)
 		{
 			DistTP = Vector3.Distance(PlayerT.position, MonsterObjT.position);
 			// Distance is measured to the monster's position, not the dropped object's; the drop

@@ -70,8 +70,6 @@ using UnityEngine;
 	
 	public virtual void Update () 
 	{
-		bool TRU=true;
-		
 		//Resp initialing
 		if(TimerP<=0) 
 		{
@@ -87,7 +85,7 @@ using UnityEngine;
 		{
 		}
 		else
-		if( CanResp == TRU && BasicResMod.MaxMonsters>0)
+		if( CanResp && BasicResMod.MaxMonsters>0)
 		{
 			CanResp = false;
 			TimerP = Timer;
@@ -98,7 +96,7 @@ using UnityEngine;
 			
 			//SPAWNING 2
 			if(!SpawnAlternative) Spawn(1);
-			if(SpawnAlternative == TRU) 
+			if(SpawnAlternative) 
 				if(!StartRespAlternAfterQuest)
 				{
 					Rand = Random.Range(0,100);

@@ -73,9 +73,8 @@ public class SideCam : MonoBehaviour
 	/// </summary>
 	public virtual void LateUpdate()
 	{
-		bool flag1 = true;
 		if (DownTimer > 0) DownTimer--;
-		if (FollowPlayer == flag1)
+		if (FollowPlayer)
 		{
 			if (Player == null)
 			{
@@ -85,7 +84,7 @@ public class SideCam : MonoBehaviour
 				if (Player != null)
 				{
 					PlayerT = Player.transform;
-					if (FromBehind == flag1) SetV(1);
+					if (FromBehind) SetV(1);
 				}
 			}
 			if (!FromBehind)
@@ -127,7 +126,6 @@ public class SideCam : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		bool flag1 = true;
 		if (!UMStats.Paused && !UMStats.CustomPause)
 		{
 			GUI.DrawTexture(CamChangeRect, CamChangeButton, ScaleMode.StretchToFill, true, 0);
@@ -140,7 +138,7 @@ public class SideCam : MonoBehaviour
 				FromBehind = true;
 				DownTimer = 10;
 			}
-			if (FromBehind == flag1 && DownTimer == 0 && GUI.Button(CamChangeRect, string.Empty, EmtyGUI))
+			if (FromBehind && DownTimer == 0 && GUI.Button(CamChangeRect, string.Empty, EmtyGUI))
 			{
 				SetV(2);
 				FromBehind = false;

@@ -26,8 +26,6 @@ using UnityEngine;
 	//LIVE 
  	public virtual void Update ()
  	{
- 		bool TRU=true;
- 		
  		/// 
  		/// SIGN 
  		/// 
@@ -36,7 +34,7 @@ using UnityEngine;
  		
  		if(Timer!=0) Timer--;
  		
- 		else if(SignObjectS.activeInHierarchy == TRU) HideSign();
+ 		else if(SignObjectS.activeInHierarchy) HideSign();
 	}
 	
 	public static void ShowSign(Vector3 Location)

@@ -13,10 +13,8 @@ using UnityEngine;
 	
 	public virtual void Update () 
 	{
-		bool TRU=true;
-		
 		// Turns at 30 degrees per second whatever the frame rate.
-		if(Rotating == TRU)	ThisTranform.Rotate(0, 30*Time.deltaTime ,0);
+		if(Rotating)	ThisTranform.Rotate(0, 30*Time.deltaTime ,0);
 		
 	}
 	

@@ -21,12 +21,10 @@ using UnityEngine;
 	//Update is called once per frame
 	public virtual void Update () 
 	{
-		bool TRU=true;
-		
 		// Placement waits for PlacePlayer, which LoadPlayer sets after requesting the load, and
 		// for the saved scene to be the loaded one, so the player is moved only once the target
 		// scene is running.
-		if(PlacePlayer == TRU)
+		if(PlacePlayer)
 		if(SavedSceneName==Application.loadedLevelName)
 		{
 			PlayerX = PlayerPrefs.GetFloat("PlayerX");
@@ -55,13 +53,13 @@ using UnityEngine;
 		/// Loading inventory **************
 		/// 
 		
-		if(LoadInv == TRU)
+		if(LoadInv)
 		{
 			// The flag is cleared even when the inventory connector is off, so a load request is
 			// consumed rather than retried.
 			LoadInv = false;
 			
-			if(Connector.InventUpCon == TRU)
+			if(Connector.InventUpCon)
 			{
 				UMItems.LoadItems();
 				PlaceItems.LoadState();
@@ -72,10 +70,10 @@ using UnityEngine;
 		/// Loading Quest system **************
 		/// 
 		
-		if(LoadQuest == TRU)
+		if(LoadQuest)
 		{
 			LoadQuest = false;
-			if(Connector.QestSysCon == TRU) UMQuests.LoadQuest();
+			if(Connector.QestSysCon) UMQuests.LoadQuest();
 		}
 	}
 	
@@ -86,8 +84,6 @@ using UnityEngine;
 	
 	public static void SavePlayer()
 	{
-		bool TRU=true;
-		
 		if(Connector.PON == null)
 		UnityEngine.Debug.Log("UMSaveLoad: Saving failed. Can't find player.");
 		else
@@ -99,9 +95,9 @@ using UnityEngine;
 			
 			
 			
-			if(Connector.InventUpCon == TRU)
+			if(Connector.InventUpCon)
 			{
-				if(Connector.FPSCon == TRU)
+				if(Connector.FPSCon)
 				{
 					// Rounds still in the magazine are folded into Item[39] before the item save,
 					// so they are kept across a load; the magazine count is zeroed to avoid
@@ -113,8 +109,8 @@ using UnityEngine;
 				PlaceItems.SaveState();
 				NPCHandler.SaveCharecters();
 			}
-			if(Connector.QestSysCon == TRU) UMQuests.SaveQuest();
-			if(Connector.MessLineCon == TRU) UMMessageLine.ShowMsg(UMLang.GameSaved);
+			if(Connector.QestSysCon) UMQuests.SaveQuest();
+			if(Connector.MessLineCon) UMMessageLine.ShowMsg(UMLang.GameSaved);
 			UMHar.SaveHar();
 			UMHar.SaveLevels();
 			
@@ -148,14 +144,12 @@ using UnityEngine;
 	
 	public static void LoadPlayer()
 	{
-		bool TRU=true;
-		
 		PlacePlayer = false;
 			// An empty result means nothing has been saved yet, which the check below reports.
 			SavedSceneName = PlayerPrefs.GetString("SavedSceneName");
 			UMHar.LoadHar();
 			UMHar.LoadLvlSeed();
-			if(Connector.QestSysCon == TRU) UMQuests.LoadQuest();
+			if(Connector.QestSysCon) UMQuests.LoadQuest();
 			
 			if(string.IsNullOrEmpty(SavedSceneName))
 			UnityEngine.Debug.Log("UMSaveLoad: Loading failed. Nothing to load.");

@@ -189,7 +189,6 @@ string[] BuyText = new string[2];
 	/// </summary>
 	public virtual void UpgradeStats (int Mode) {
 
-		bool Fuck = true;
 	    GUI.DrawTexture(PlaceForThis,Ramka);
 		if(Mode==0) GUI.DrawTexture(ShowLvlR,Ramka);
 		if(Mode==0)GUI.Label(ShowLvlR,string.Empty+UpgrLvlAndMaxLvl.x);
@@ -206,7 +205,7 @@ string[] BuyText = new string[2];
 		}
 		}
 		else GUI.Label(CostR,"Max");
-		if(ShowUpgrScr == Fuck && UpgradeIDS == UpgradeID)CoinsHandler.UpgradeScr(UpgradeText[UMStats.Lang],UpgradeCost,Ramka,ButtonStyle,UpgradeItemNo,BuyText[UMStats.Lang],DotEnText[UMStats.Lang]);
+		if(ShowUpgrScr && UpgradeIDS == UpgradeID)CoinsHandler.UpgradeScr(UpgradeText[UMStats.Lang],UpgradeCost,Ramka,ButtonStyle,UpgradeItemNo,BuyText[UMStats.Lang],DotEnText[UMStats.Lang]);
 
 	}
 

@@ -42,10 +42,8 @@ using UnityEngine;
 	/// </summary>
 	public static void PlacePlayer(int Where)
 	{
-		bool TRU=true;
-			
 			// With AutoFill on, empty slots are looked up by the names "WarpExit1" to "WarpExit6".
-			if(AF == TRU) FindWarpExits();
+			if(AF) FindWarpExits();
 			
 			Player = GameObject.FindWithTag("Player");
 			
