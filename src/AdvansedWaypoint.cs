@@ -57,7 +57,7 @@ using UnityEngine;
 		}
 		
 		//Waypointbounse
-		Cube = ((GameObject) transform.GetChild(0).gameObject);
+		Cube = transform.GetChild(0).gameObject;
 		// The child cube is hidden rather than destroyed.
 		Cube.SetActive(false);
 		

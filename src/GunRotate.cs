@@ -153,7 +153,7 @@ BulletsCurr = BulletsTotal;
 			}
 		}
 		
-		if(BulletsCurr != 0)GUI.Label(BulletsCurrAndTotal,((BulletsCurr+"")+"/")+BulletsTotal);
+		if(BulletsCurr != 0)GUI.Label(BulletsCurrAndTotal,BulletsCurr+"/"+BulletsTotal);
 		}
 	}
 	

@@ -95,7 +95,7 @@ public class Monster : MonoBehaviour
 		MonsterStartPlace = MonsterObjT.position;
 		
 		//If monster have controller...
-		if((CharacterController)MonsterObj.GetComponent(typeof(CharacterController))!=null)
+		if(MonsterObj.GetComponent(typeof(CharacterController))!=null)
 			controller = (CharacterController)MonsterObj.GetComponent(typeof(CharacterController));
 		
 		//Add first sound of damage into memory...
@@ -521,7 +521,7 @@ public class Monster : MonoBehaviour
 	
 	public virtual float MonsterHPCheck()
 	{
-		return (float)MonsterHP;
+		return MonsterHP;
 	}
 	
 	public virtual int GetStat(int Mode)

@@ -5,7 +5,7 @@ using UnityEngine;
 /// the shared BasicResMod budget lasts.
 /// </summary>
 [System.Serializable()] public class Respavner : UnityEngine.MonoBehaviour {
-	public /*STRING*/string  SetMonsterName = "";
+	public string  SetMonsterName = "";
 	//VAR
 		//INITIAL gameobject
 	private GameObject  RespO;
@@ -35,17 +35,17 @@ using UnityEngine;
 		//PUBLIC : 2 alternative gameobjects to spawn
 	public GameObject Monster;
 	public GameObject AlternativeMonster;
-	private /*BOOL*/ bool SpawnAlternative;
+	private bool SpawnAlternative;
 		//Random for spawn both
-	private /*INT*/int  Rand;
+	private int  Rand;
 		//public before when sawnobj2 start spawning
-	public  /*BOOL*/ bool StartRespAlternAfterQuest;
+	public bool StartRespAlternAfterQuest;
 	public int QuestID;
 	public int TargetQuestState;
 	public virtual void Start () 
 	{
 		//searching for child cube
-		Cube = ((GameObject) transform.GetChild(0).gameObject);
+		Cube = transform.GetChild(0).gameObject;
 		
 		//then delete it
 		Destroy(Cube);
