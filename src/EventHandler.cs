@@ -321,12 +321,12 @@ public class EventHandler : MonoBehaviour
 		else Spike.SetActive(true);
 	}
 
-	public virtual void EndLevel(int Mode)
+	public virtual void EndLevel(int Mission)
 	{
 		// Progress only rises: replaying mission 2 after reaching 4 keeps 4.
-		if (UMQuests.CheckQuest(1) < Mode)
+		if (UMQuests.CheckQuest(1) < Mission)
 		{
-			UMQuests.SetQuest(1, Mode);
+			UMQuests.SetQuest(1, Mission);
 			UMQuests.SaveQuest();
 		}
 		Application.LoadLevel("Men");

@@ -66,37 +66,37 @@ public virtual void Start () {
 		}
 		}		
 	}
-	public virtual void DealDmg(int Mode){
+	public virtual void DealDmg(int Sensor){
 		// Damage is ten per mph times the modifier: 20 mph at level 1 deals 240.
 		DamShow = (int)((10 * MachineSpeed) * DamageModifer);
-		((Monster)hit[Mode].collider.gameObject.GetComponent(typeof(Monster))).TakeDamage(DamShow);
+		((Monster)hit[Sensor].collider.gameObject.GetComponent(typeof(Monster))).TakeDamage(DamShow);
 		Connector.PlaySound = 9;
 		DealDamageDown=10;
 		UMMessageLine.ShowMsg("Damage "+DamShow);
 	}
 
-	public virtual void ResDmg(int Mode){
+	public virtual void ResDmg(int Damage){
 		if(DamageDown==0){
-		UMHar.PlayerHP -= Mode;
+		UMHar.PlayerHP -= Damage;
 		Connector.PlaySound = 7;
 		}
 		// Every contact restarts the 50-frame immunity, so continuous contact hurts only once.
 		DamageDown = 50;
 	}
 
-	public virtual void CheckDam (int Mode) {
+	public virtual void CheckDam (int Sensor) {
 		
 		// Computed here too because destructibles take damage without going through DealDmg.
 		DamShow = (int)((10 * MachineSpeed) * DamageModifer);
-			   if(hit[Mode].collider.tag == "Monster" && DealDamageDown==0)
+			   if(hit[Sensor].collider.tag == "Monster" && DealDamageDown==0)
 				   {
-				    DealDmg(Mode);
-				    Fireballs.CastBlood(hit[Mode].transform);
+				    DealDmg(Sensor);
+				    Fireballs.CastBlood(hit[Sensor].transform);
 				   }
-			   	  if(hit[Mode].collider.tag == "Obst")ResDmg(5);
-			   	  if(hit[Mode].collider.tag == "Dest"){
+			   	  if(hit[Sensor].collider.tag == "Obst")ResDmg(5);
+			   	  if(hit[Sensor].collider.tag == "Dest"){
 			   	  	ResDmg(15);
-			   	  	((Destructble)hit[Mode].collider.gameObject.GetComponent(typeof(Destructble))).TakeDamage(DamShow);
+			   	  	((Destructble)hit[Sensor].collider.gameObject.GetComponent(typeof(Destructble))).TakeDamage(DamShow);
 
 			   	  }
 

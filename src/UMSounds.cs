@@ -68,11 +68,11 @@ using UnityEngine;
 		}
 	}
 	
-	public virtual void SoundPlay(int Mode)
+	public virtual void SoundPlay(int Sound)
 	{
-		// Mode must be a slot of GameSounds that had a clip at Start; otherwise the source is
+		// Sound must be a slot of GameSounds that had a clip at Start; otherwise the source is
 		// null or the index is out of range.
-		GameSoundsA[Mode].Play();
+		GameSoundsA[Sound].Play();
 	}
 
 
